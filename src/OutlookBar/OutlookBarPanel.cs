@@ -54,7 +54,7 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
         /// <returns>The desired size of the panel.</returns>
         protected override Size MeasureOverride(Size availableSize)
         {
-            if (this.Children.Any())
+            if (this.Children.Cast<UIElement>().Any())
             {
                 foreach (UIElement child in this.Children)
                 {
@@ -65,7 +65,7 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
                 {
                     // Width is the widest child's desired width, clamped so the panel never asks
                     // for more width than it was given.
-                    var unboundedWidth = Math.Min(this.Children.Max(child => child.DesiredSize.Width), availableSize.Width);
+                    var unboundedWidth = Math.Min(this.Children.Cast<UIElement>().Max(child => child.DesiredSize.Width), availableSize.Width);
                     var availableHeight = availableSize.Height;
 
                     // Only the leading children that fit strictly inside the available height
@@ -73,7 +73,7 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
                     // exactly zero is left out, so with 100 available and children of 40, 60 and
                     // 30 the result is 40.
                     var unboundedHeight =
-                        this.Children
+                        this.Children.Cast<UIElement>()
                             .TakeWhile(item =>
                                        {
                                            // The lambda mutates a captured local. TakeWhile visits
@@ -90,13 +90,13 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
                 {
                     // This mirrors the vertical case with the axes swapped: height is the tallest
                     // child, clamped to the available height.
-                    var unboundedHeight = Math.Min(this.Children.Max(child => child.DesiredSize.Height), availableSize.Height);
+                    var unboundedHeight = Math.Min(this.Children.Cast<UIElement>().Max(child => child.DesiredSize.Height), availableSize.Height);
                     var availableWidth = availableSize.Width;
 
                     // Children whose running total leaves exactly zero width are excluded here
                     // too, even though ArrangeOverride accepts an exact fit with "<=".
                     var unboundedWidth =
-                        this.Children
+                        this.Children.Cast<UIElement>()
                             .TakeWhile(item =>
                                        {
                                            availableWidth -= item.DesiredSize.Width;
