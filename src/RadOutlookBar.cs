@@ -192,10 +192,12 @@ namespace Telerik.Experimental.Controls.Navigation
                         }
                     }
                 }
-            }
 
-            // If no container matches, the footer object itself is assigned to SelectedItem.
-            this.SelectedItem = selectedFooter;
+                // If no container matches, the footer object itself is assigned to SelectedItem.
+                // A cleared footer selection, as when UpdateFooterItems rebuilds the icons, leaves
+                // the selected section as it is.
+                this.SelectedItem = selectedFooter;
+            }
         }
 
         private void itemsResizer_DragStarted(object sender, DragStartedEventArgs e)
