@@ -5,7 +5,7 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
     /// <summary>
     /// Represents the bottom icon of the RadOutlookBar control.
     /// </summary>
-    public class OutlookIcon : ListBoxItem
+    public class OutlookIcon : ListBoxItem, IOutlookBarAware
     {
         /// <summary>
         /// This is a plain field with no change notification, so setting it has no side effects,
