@@ -132,10 +132,11 @@ namespace Telerik.Experimental.Controls.Navigation
             this.hasItemsPresenter = this.itemsPresenterElement != null;
 
             // The old resizer is unhooked so a template reapply does not leave handlers on a
-            // discarded Thumb. Only DragDelta is removed here.
+            // discarded Thumb.
             if (this.hasItemsResizer)
             {
                 this.itemsResizer.DragDelta -= this.itemsResizer_DragDelta;
+                this.itemsResizer.DragStarted -= this.itemsResizer_DragStarted;
             }
 
             this.itemsResizer = this.GetTemplateChild("ItemsResizer") as Thumb;
