@@ -110,8 +110,8 @@ namespace Telerik.Experimental.Controls.Navigation
         /// and DragDelta accumulates into them.
         /// </summary>
         private double actualHeightStart;
-        private double verticalOffetStart = 0;
-        private double vericalOffsetChange = 0;
+        private double verticalOffsetStart = 0;
+        private double verticalOffsetChange = 0;
 
         /// <summary>
         /// The icon bar shows this collection through ItemsSource. It is cleared and refilled in
@@ -205,7 +205,7 @@ namespace Telerik.Experimental.Controls.Navigation
         {
             if (this.hasItemsPresenter)
             {
-                this.vericalOffsetChange = 0;
+                this.verticalOffsetChange = 0;
                 // The starting height is captured once so that each DragDelta can compute an
                 // absolute height from the total drag distance, rather than compounding per-event
                 // rounding.
@@ -219,12 +219,12 @@ namespace Telerik.Experimental.Controls.Navigation
             {
                 // Vertical changes are summed from the start of the drag. Dragging down (positive)
                 // shrinks the items area.
-                this.vericalOffsetChange += e.VerticalChange;
+                this.verticalOffsetChange += e.VerticalChange;
 
                 // As an example, a start height of 200 with a total drag of +50 gives a MaxHeight
                 // of 160. The extra 10 lets the panel regain one more row before it clips, and the
                 // result is clamped at 0 so MaxHeight never goes negative.
-                this.itemsPresenterElement.MaxHeight = System.Math.Max(0, this.actualHeightStart - this.vericalOffsetChange + 10);
+                this.itemsPresenterElement.MaxHeight = System.Math.Max(0, this.actualHeightStart - this.verticalOffsetChange + 10);
             }
         }
 
