@@ -183,10 +183,10 @@ namespace Telerik.Experimental.Controls.Navigation
                 {
                     foreach (var item in this.Items)
                     {
-                        var irc = this.ItemContainerGenerator.ContainerFromItem(item) as RadOutlookBarItem;
+                        var itemContainer = this.ItemContainerGenerator.ContainerFromItem(item) as RadOutlookBarItem;
                         // Footers are matched by reference. If two containers share the same
                         // Footer object, the first one in Items wins.
-                        if (irc != null && irc.Footer == selectedFooter)
+                        if (itemContainer != null && itemContainer.Footer == selectedFooter)
                         {
                             selectedFooter = item;
                             break;
@@ -420,10 +420,10 @@ namespace Telerik.Experimental.Controls.Navigation
             foreach (var item in this.Items)
             {
                 var radOutlookBarItem = item as RadOutlookBarItem;
-                var depItem = this.ItemContainerGenerator.ContainerFromItem(item) as IOutlookBarAware;
+                var outlookBarAware = this.ItemContainerGenerator.ContainerFromItem(item) as IOutlookBarAware;
                 // Items without a generated IOutlookBarAware container are never added to the
                 // footer.
-                if (depItem != null && depItem.IsShownInPanel == false)
+                if (outlookBarAware != null && outlookBarAware.IsShownInPanel == false)
                 {    
                     // Plain data items go into the footer as they are. A RadOutlookBarItem
                     // contributes its Footer value instead, which footerControl_SelectionChanged
