@@ -65,14 +65,14 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
                 {
                     // Width is the widest child's desired width, clamped so the panel never asks
                     // for more width than it was given.
-                    var unboundedWidth = Math.Min(this.Children.Cast<UIElement>().Max(child => child.DesiredSize.Width), availableSize.Width);
+                    var desiredWidth = Math.Min(this.Children.Cast<UIElement>().Max(child => child.DesiredSize.Width), availableSize.Width);
                     var availableHeight = availableSize.Height;
 
                     // Only the leading children that fit strictly inside the available height
                     // count toward the desired height. A child that would bring the remainder to
                     // exactly zero is left out, so with 100 available and children of 40, 60 and
                     // 30 the result is 40.
-                    var unboundedHeight =
+                    var desiredHeight =
                         this.Children.Cast<UIElement>()
                             .TakeWhile(item =>
                                        {
@@ -84,18 +84,18 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
                                        })
                             .Sum(item => item.DesiredSize.Height);
 
-                    return new Size(unboundedWidth, unboundedHeight);
+                    return new Size(desiredWidth, desiredHeight);
                 }
                 else
                 {
                     // This mirrors the vertical case with the axes swapped: height is the tallest
                     // child, clamped to the available height.
-                    var unboundedHeight = Math.Min(this.Children.Cast<UIElement>().Max(child => child.DesiredSize.Height), availableSize.Height);
+                    var desiredHeight = Math.Min(this.Children.Cast<UIElement>().Max(child => child.DesiredSize.Height), availableSize.Height);
                     var availableWidth = availableSize.Width;
 
                     // Children whose running total leaves exactly zero width are excluded here
                     // too, even though ArrangeOverride accepts an exact fit with "<=".
-                    var unboundedWidth =
+                    var desiredWidth =
                         this.Children.Cast<UIElement>()
                             .TakeWhile(item =>
                                        {
@@ -104,7 +104,7 @@ namespace Telerik.Experimental.Controls.Navigation.OutlookBar
                                        })
                             .Sum(item => item.DesiredSize.Width);
 
-                    return new Size(unboundedWidth, unboundedHeight);
+                    return new Size(desiredWidth, desiredHeight);
                 }
 
             }
